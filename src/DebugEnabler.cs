@@ -10,6 +10,11 @@ public class DebugEnabler : MonoBehaviour
 
     public int TapToActivate = 5; 
 
+    private void Awake()
+    {
+        DebugEnabler.Initialize();
+    }
+
     /// <summary>
     /// Each tap counts down, so with the default 5 the fifth tap enables debug. A start value of 0
     /// or less never reaches 0.

@@ -1,0 +1,4 @@
+public class LevelManager : Singleton<LevelManager>
+{
+    public int LevelID;
+}

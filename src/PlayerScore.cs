@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerScore : MonoBehaviour
+{
+    public static bool TimerPaused;
+}
