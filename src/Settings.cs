@@ -14,8 +14,7 @@ public static class Settings
     }
 
     /// <summary>
-    /// The mixer level in dB for a volume of 0 to 100. For example, 100 gives 0 dB and 10 gives
-    /// -20 dB; 0 gives the mixer's floor of -80 dB.
+    /// The mixer level in dB for a volume of 0 to 100; 0 gives the mixer's floor of -80 dB.
     /// </summary>
     public static float GetVolume(float percent)
     {

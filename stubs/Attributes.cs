@@ -1,23 +1,19 @@
 // Stand-in for the Unity engine: the attributes the scripts carry.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class SerializeField : Attribute
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
-    {
-    }
+}
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public class CreateAssetMenu : Attribute
-    {
-    }
+public class CreateAssetMenu : Attribute
+{
+}
 
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ContextMenu : Attribute
+public class ContextMenu : Attribute
+{
+    public ContextMenu(string name)
     {
-        public ContextMenu(string name)
-        {
-        }
     }
 }

@@ -1,228 +1,195 @@
-// Stand-in for the Unity engine: the host's side, which loads objects, sends Unity's messages and
-// runs the frame loop.
+// Stand-in for the Unity engine: the host's side, which sends Unity's messages, copies and destroys
+// objects and runs the frame loop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.Events;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Engine
 {
-    public static class Engine
+    private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+    internal static readonly List<GameObject> objects = new List<GameObject>();
+    internal static int frameCount;
+
+    // Runs one frame: pending Starts, FixedUpdate, the physics step, Update, then coroutines.
+    public static void Frame()
     {
-        private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
-        internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static int frameCount;
-
-        /// <summary>
-        /// Runs one frame: pending Starts, FixedUpdate, the physics step, Update, then coroutines.
-        /// </summary>
-        public static void Frame()
+        Engine.Broadcast("Start");
+        Engine.Broadcast("FixedUpdate");
+        foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>())
+            body.Step();
+        foreach (Renderer renderer in Engine.Live<Renderer>())
+            renderer.UpdateVisibility();
+        Engine.Broadcast("Update");
+        foreach (MonoBehaviour behaviour in Engine.Live<MonoBehaviour>())
         {
-            Engine.Broadcast("Start");
-            Engine.Broadcast("FixedUpdate");
-            foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>())
-                body.Step();
-            foreach (Renderer renderer in Engine.Live<Renderer>())
-                renderer.UpdateVisibility();
-            Engine.Broadcast("Update");
-            foreach (MonoBehaviour behaviour in Engine.Live<MonoBehaviour>())
+            foreach (Coroutine coroutine in behaviour.coroutines.ToArray())
             {
-                foreach (Coroutine coroutine in behaviour.coroutines.ToArray())
-                {
-                    WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
-                    if (!behaviour.destroyed && coroutine.frame < Engine.frameCount && (wait == null || Time.time + Time.deltaTime / 2 >= wait.end))
-                        Engine.Resume(behaviour, coroutine);
-                }
-            }
-            Engine.frameCount++;
-            Input.keys.Clear();
-        }
-
-        /// <summary>
-        /// Destroys every object of the scene, so that a new scene can be built.
-        /// </summary>
-        public static void Clear()
-        {
-            foreach (GameObject obj in Engine.objects.ToArray())
-                Engine.Destroy(obj);
-        }
-
-        /// <summary>
-        /// Sets a serialized field by name, private ones too, as the scene's data does.
-        /// </summary>
-        public static void SetField(object target, string name, object value)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, Engine.Members);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
-
-        internal static void Send(Component component, string message, object value)
-        {
-            for (Type type = component.GetType(); type != null; type = type.BaseType)
-            {
-                MethodInfo method = type.GetMethod(message, Engine.Members);
-                if (method != null)
-                {
-                    object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-                    method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
-                    return;
-                }
+                WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
+                if (!behaviour.destroyed && coroutine.frame < Engine.frameCount && (wait == null || Time.time + Time.deltaTime / 2 >= wait.end))
+                    Engine.Resume(behaviour, coroutine);
             }
         }
+        Engine.frameCount++;
+        Input.keys.Clear();
+    }
 
-        internal static void Resume(MonoBehaviour behaviour, Coroutine coroutine)
-        {
-            coroutine.frame = Engine.frameCount;
-            if (!coroutine.routine.MoveNext())
-                behaviour.coroutines.Remove(coroutine);
-        }
+    // Destroys every object, so that a new scene can be built.
+    public static void Clear()
+    {
+        foreach (GameObject obj in Engine.objects.ToArray())
+            Engine.Destroy(obj);
+    }
 
-        private static void Broadcast(string message)
+    // Sets a serialized field by name, private ones too, as a scene's data does.
+    public static void SetField(object target, string name, object value)
+    {
+        Engine.Fields(target.GetType()).First(f => f.Name == name).SetValue(target, value);
+    }
+
+    internal static void Send(Component component, string message, object value)
+    {
+        for (Type type = component.GetType(); type != null; type = type.BaseType)
         {
-            bool isStart = message == "Start";
-            foreach (MonoBehaviour behaviour in Engine.Live<MonoBehaviour>())
+            MethodInfo method = type.GetMethod(message, Engine.Members);
+            if (method != null)
             {
-                if (behaviour.destroyed || !behaviour.enabled || !behaviour.gameObject.activeInHierarchy || behaviour.started == isStart)
-                    continue;
-                behaviour.started = true;
-                Engine.Send(behaviour, message, null);
-            }
-        }
-
-        internal static T[] Live<T>()
-        {
-            return Engine.objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<T>().ToArray();
-        }
-
-        internal static IEnumerable<GameObject> Tree(GameObject root)
-        {
-            return new[] { root }.Concat(root.transform.children.ToArray().SelectMany(c => Engine.Tree(c.gameObject)));
-        }
-
-        internal static GameObject Root(Object obj)
-        {
-            return obj as GameObject ?? ((Component)obj).gameObject;
-        }
-
-        /// <summary>
-        /// Fills each serialized field left null whose type is a [Serializable] class, an array or a
-        /// list with an empty one, as Unity's deserializer does.
-        /// </summary>
-        internal static void Fill(Object target)
-        {
-            for (Type type = target.GetType(); type != typeof(Object); type = type.BaseType)
-            {
-                foreach (FieldInfo field in type.GetFields(Engine.Members))
-                {
-                    Type t = field.FieldType;
-                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
-                    if (!serialized || field.GetValue(target) != null || typeof(Object).IsAssignableFrom(t))
-                        continue;
-                    if (t.IsArray)
-                        field.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
-                    else if (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
-                        field.SetValue(target, Activator.CreateInstance(t));
-                }
-            }
-        }
-
-        /// <summary>
-        /// Copies an object with its children and components; references inside the copy point at
-        /// the copies, and each event starts with no listeners.
-        /// </summary>
-        internal static T Copy<T>(T original, Vector3? position) where T : Object
-        {
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject root = Engine.Copy(Engine.Root(original), map);
-            foreach (Component component in map.Values.OfType<Component>())
-            {
-                for (Type type = component.GetType(); type != typeof(Object); type = type.BaseType)
-                {
-                    foreach (FieldInfo field in type.GetFields(Engine.Members))
-                        field.SetValue(component, Engine.Remap(field.GetValue(component), map));
-                }
-            }
-            root.transform.localPosition = position ?? root.transform.localPosition;
-            root.SetActive(true);
-            return (T)map[original];
-        }
-
-        private static GameObject Copy(GameObject original, Dictionary<Object, Object> map)
-        {
-            GameObject copy = new GameObject(original.name);
-            copy.isActive = false;
-            copy.transform.localPosition = original.transform.localPosition;
-            copy.transform.rotation = original.transform.rotation;
-            map[original] = copy;
-            map[original.transform] = copy.transform;
-            foreach (Component component in original.components.Where(c => !(c is Transform)))
-            {
-                Component clone = (Component)component.Clone();
-                clone.gameObject = copy;
-                clone.awoken = clone.started = false;
-                if (clone is MonoBehaviour behaviour)
-                    behaviour.coroutines = new List<Coroutine>();
-                if (clone is Renderer renderer)
-                    renderer.visible = false;
-                copy.components.Add(clone);
-                map[component] = clone;
-            }
-            foreach (Transform child in original.transform.children)
-            {
-                GameObject childCopy = Engine.Copy(child.gameObject, map);
-                childCopy.isActive = child.gameObject.isActive;
-                childCopy.transform.SetParent(copy.transform, false);
-            }
-            return copy;
-        }
-
-        private static object Remap(object value, Dictionary<Object, Object> map)
-        {
-            if (value is Object obj)
-                return map.TryGetValue(obj, out Object copy) ? copy : obj;
-            if (value is Object[] array)
-            {
-                Object[] copy = (Object[])array.Clone();
-                for (int i = 0; i < copy.Length; i++)
-                    copy[i] = (Object)Engine.Remap(copy[i], map);
-                return copy;
-            }
-            if (value is UnityEventBase)
-                return Activator.CreateInstance(value.GetType());
-            return value;
-        }
-
-        internal static void Destroy(Object obj)
-        {
-            if (obj is GameObject root)
-            {
-                foreach (GameObject g in Engine.Tree(root).ToArray())
-                {
-                    foreach (Component c in g.components.ToArray())
-                        Engine.Destroy(c);
-                    g.destroyed = true;
-                    Engine.objects.Remove(g);
-                }
-                root.transform.SetParent(null, false);
+                object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
+                method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
                 return;
             }
-            Component component = (Component)obj;
-            if (component.awoken && component.gameObject.activeInHierarchy && (!(component is Behaviour b) || b.enabled))
-                Engine.Send(component, "OnDisable", null);
-            if (component.awoken)
-                Engine.Send(component, "OnDestroy", null);
-            component.destroyed = true;
-            component.gameObject.components.Remove(component);
         }
+    }
+
+    internal static void Resume(MonoBehaviour behaviour, Coroutine coroutine)
+    {
+        coroutine.frame = Engine.frameCount;
+        if (!coroutine.routine.MoveNext())
+            behaviour.coroutines.Remove(coroutine);
+    }
+
+    private static void Broadcast(string message)
+    {
+        bool isStart = message == "Start";
+        foreach (MonoBehaviour behaviour in Engine.Live<MonoBehaviour>())
+        {
+            if (behaviour.destroyed || !behaviour.enabled || !behaviour.gameObject.activeInHierarchy || behaviour.started == isStart)
+                continue;
+            behaviour.started = true;
+            Engine.Send(behaviour, message, null);
+        }
+    }
+
+    internal static T[] Live<T>() => Engine.objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<T>().ToArray();
+
+    internal static IEnumerable<GameObject> Tree(GameObject root) =>
+        new[] { root }.Concat(root.transform.children.ToArray().SelectMany(c => Engine.Tree(c.gameObject)));
+
+    private static IEnumerable<FieldInfo> Fields(Type type) =>
+        type == null ? new FieldInfo[0] : type.GetFields(Engine.Members).Concat(Engine.Fields(type.BaseType));
+
+    /// <summary>
+    /// Fills each serialized field left null whose type is a [Serializable] class, an array or a
+    /// list with an empty one, as Unity's deserializer does.
+    /// </summary>
+    internal static void Fill(Object target)
+    {
+        foreach (FieldInfo field in Engine.Fields(target.GetType()))
+        {
+            Type t = field.FieldType;
+            if ((!field.IsPublic && !field.IsDefined(typeof(SerializeField))) || field.GetValue(target) != null || typeof(Object).IsAssignableFrom(t))
+                continue;
+            if (t.IsArray)
+                field.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+            else if (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+                field.SetValue(target, Activator.CreateInstance(t));
+        }
+    }
+
+    /// <summary>
+    /// Copies an object with its children and components, and activates the copy. References
+    /// inside the copy point at the copies; events start with no listeners.
+    /// </summary>
+    internal static T Copy<T>(T original, Vector3? position = null, Quaternion? rotation = null) where T : Object
+    {
+        Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+        GameObject root = Engine.Copy(original as GameObject ?? (original as Component).gameObject, map);
+        foreach (Component component in map.Values.OfType<Component>())
+        {
+            foreach (FieldInfo field in Engine.Fields(component.GetType()))
+                field.SetValue(component, Engine.Remap(field.GetValue(component), map));
+        }
+        root.transform.localPosition = position ?? root.transform.localPosition;
+        root.transform.rotation = rotation ?? root.transform.rotation;
+        root.SetActive(true);
+        return (T)map[original];
+    }
+
+    private static GameObject Copy(GameObject original, Dictionary<Object, Object> map)
+    {
+        GameObject copy = new GameObject(original.name);
+        copy.isActive = false;
+        copy.transform.localPosition = original.transform.localPosition;
+        copy.transform.rotation = original.transform.rotation;
+        map[original] = copy;
+        map[original.transform] = copy.transform;
+        foreach (Component component in original.components.Where(c => !(c is Transform)))
+        {
+            Component clone = (Component)component.Clone();
+            clone.gameObject = copy;
+            clone.awoken = clone.started = false;
+            if (clone is MonoBehaviour behaviour)
+                behaviour.coroutines = new List<Coroutine>();
+            if (clone is Renderer renderer)
+                renderer.visible = false;
+            copy.components.Add(clone);
+            map[component] = clone;
+        }
+        foreach (Transform child in original.transform.children)
+        {
+            GameObject childCopy = Engine.Copy(child.gameObject, map);
+            childCopy.isActive = child.gameObject.isActive;
+            childCopy.transform.SetParent(copy.transform, false);
+        }
+        return copy;
+    }
+
+    private static object Remap(object value, Dictionary<Object, Object> map)
+    {
+        if (value is Object obj)
+            return map.TryGetValue(obj, out Object copy) ? copy : obj;
+        if (value is Object[] array)
+        {
+            Object[] copy = (Object[])array.Clone();
+            for (int i = 0; i < copy.Length; i++)
+                copy[i] = (Object)Engine.Remap(copy[i], map);
+            return copy;
+        }
+        return value is UnityEventBase ? Activator.CreateInstance(value.GetType()) : value;
+    }
+
+    internal static void Destroy(Object obj)
+    {
+        if (obj is GameObject root)
+        {
+            foreach (GameObject g in Engine.Tree(root).ToArray())
+            {
+                foreach (Component c in g.components.ToArray())
+                    Engine.Destroy(c);
+                g.destroyed = true;
+                Engine.objects.Remove(g);
+            }
+            root.transform.SetParent(null, false);
+            return;
+        }
+        Component component = (Component)obj;
+        if (component.awoken)
+            Engine.Send(component, "OnDestroy", null);
+        component.destroyed = true;
+        component.gameObject.components.Remove(component);
     }
 }

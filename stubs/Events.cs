@@ -2,57 +2,36 @@
 using System;
 using System.Collections.Generic;
 
-namespace UnityEngine.Events
+namespace UnityEngine.Events;
+
+public delegate void UnityAction();
+
+public delegate void UnityAction<T>(T arg);
+
+public abstract class UnityEventBase
 {
-    public delegate void UnityAction();
+}
 
-    public delegate void UnityAction<T>(T arg);
+[Serializable]
+public class UnityEvent : UnityEventBase
+{
+    private readonly List<UnityAction> listeners = new List<UnityAction>();
 
-    public abstract class UnityEventBase
-    {
-    }
+    public void AddListener(UnityAction call) => this.listeners.Add(call);
 
-    [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        private readonly List<UnityAction> listeners = new List<UnityAction>();
+    public void RemoveListener(UnityAction call) => this.listeners.Remove(call);
 
-        public void AddListener(UnityAction call)
-        {
-            this.listeners.Add(call);
-        }
+    public void Invoke() => new List<UnityAction>(this.listeners).ForEach(call => call());
+}
 
-        public void RemoveListener(UnityAction call)
-        {
-            this.listeners.Remove(call);
-        }
+[Serializable]
+public class UnityEvent<T> : UnityEventBase
+{
+    private readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
 
-        public void Invoke()
-        {
-            foreach (UnityAction call in this.listeners.ToArray())
-                call();
-        }
-    }
+    public void AddListener(UnityAction<T> call) => this.listeners.Add(call);
 
-    [Serializable]
-    public class UnityEvent<T> : UnityEventBase
-    {
-        private readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
+    public void RemoveListener(UnityAction<T> call) => this.listeners.Remove(call);
 
-        public void AddListener(UnityAction<T> call)
-        {
-            this.listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T> call)
-        {
-            this.listeners.Remove(call);
-        }
-
-        public void Invoke(T arg)
-        {
-            foreach (UnityAction<T> call in this.listeners.ToArray())
-                call(arg);
-        }
-    }
+    public void Invoke(T arg) => new List<UnityAction<T>>(this.listeners).ForEach(call => call(arg));
 }

@@ -1,45 +1,43 @@
-// Stand-in for the Unity engine: 2D physics. Bodies fall and move; contacts are the host's part,
-// delivered with SendMessage.
-namespace UnityEngine
+// Stand-in for the Unity engine: 2D physics. Bodies fall and move; there is no collision detection:
+// the host delivers contacts with SendMessage.
+namespace UnityEngine;
+
+public enum ForceMode2D
 {
-    public enum ForceMode2D
+    Impulse
+}
+
+public class Rigidbody2D : Component
+{
+    public Vector2 velocity;
+    public float gravityScale = 1;
+    public float drag;
+
+    public void AddForce(Vector2 force, ForceMode2D mode)
     {
-        Force,
-        Impulse
+        // The mass is 1, so an impulse adds the force to the velocity.
+        if (mode == ForceMode2D.Impulse)
+            this.velocity += force;
     }
 
-    public class Rigidbody2D : Component
+    internal void Step()
     {
-        public Vector2 velocity;
-        public float gravityScale = 1;
-        public float drag;
-
-        public void AddForce(Vector2 force, ForceMode2D mode)
-        {
-            // The mass is 1, so an impulse adds the force to the velocity.
-            if (mode == ForceMode2D.Impulse)
-                this.velocity += force;
-        }
-
-        internal void Step()
-        {
-            if (!this.gameObject.activeInHierarchy)
-                return;
-            this.velocity.y -= 9.81f * this.gravityScale * Time.deltaTime;
-            this.velocity *= 1 - this.drag * Time.deltaTime;
-            this.transform.position += (Vector3)(this.velocity * Time.deltaTime);
-        }
+        if (!this.gameObject.activeInHierarchy)
+            return;
+        this.velocity.y -= 9.81f * this.gravityScale * Time.deltaTime;
+        this.velocity *= 1 - this.drag * Time.deltaTime;
+        this.transform.position += (Vector3)(this.velocity * Time.deltaTime);
     }
+}
 
-    public class Collider2D : Behaviour
-    {
-    }
+public class Collider2D : Behaviour
+{
+}
 
-    public class CapsuleCollider2D : Collider2D
-    {
-    }
+public class CapsuleCollider2D : Collider2D
+{
+}
 
-    public class Collision2D
-    {
-    }
+public class Collision2D
+{
 }

@@ -2,136 +2,77 @@
 using System;
 using System.Collections.Generic;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Time
 {
-    public static class Time
-    {
-        public static float deltaTime { get { return 0.02f; } }
+    public static float deltaTime => 0.02f;
 
-        public static float time { get { return (float)(Engine.frameCount * 0.02); } }
-    }
+    public static float time => (float)(Engine.frameCount * 0.02);
+}
 
-    public enum KeyCode
-    {
-        Keypad7,
-        Keypad8,
-        Keypad9,
-        Mouse0,
-        Mouse1
-    }
+public enum KeyCode
+{
+    Keypad7,
+    Keypad8,
+    Keypad9,
+    Mouse0,
+    Mouse1
+}
 
-    public static class Input
-    {
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+public static class Input
+{
+    internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+    private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return Input.keys.Contains(key);
-        }
+    public static bool GetKeyDown(KeyCode key) => Input.keys.Contains(key);
 
-        public static bool GetMouseButtonDown(int button)
-        {
-            return Input.GetKeyDown(KeyCode.Mouse0 + button);
-        }
+    public static bool GetMouseButtonDown(int button) => Input.GetKeyDown(KeyCode.Mouse0 + button);
 
-        public static float GetAxis(string axisName)
-        {
-            return Input.axes.TryGetValue(axisName, out float value) ? value : 0;
-        }
+    public static float GetAxis(string axisName) => Input.axes.GetValueOrDefault(axisName);
 
-        /// <summary>
-        /// The host presses a key for the next frame.
-        /// </summary>
-        public static void Press(KeyCode key)
-        {
-            Input.keys.Add(key);
-        }
+    // The host presses a key for the next frame, and sets an axis until it sets it again.
+    public static void Press(KeyCode key) => Input.keys.Add(key);
 
-        /// <summary>
-        /// The host sets an axis, which holds until it is set again.
-        /// </summary>
-        public static void SetAxis(string axisName, float value)
-        {
-            Input.axes[axisName] = value;
-        }
-    }
+    public static void SetAxis(string axisName, float value) => Input.axes[axisName] = value;
+}
 
-    public static class PlayerPrefs
-    {
-        private static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+public static class PlayerPrefs
+{
+    private static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
-        public static int GetInt(string key, int defaultValue)
-        {
-            return PlayerPrefs.values.TryGetValue(key, out int value) ? value : defaultValue;
-        }
+    public static int GetInt(string key, int defaultValue) => PlayerPrefs.values.GetValueOrDefault(key, defaultValue);
 
-        public static void SetInt(string key, int value)
-        {
-            PlayerPrefs.values[key] = value;
-        }
+    public static void SetInt(string key, int value) => PlayerPrefs.values[key] = value;
 
-        public static void DeleteAll()
-        {
-            PlayerPrefs.values.Clear();
-        }
-    }
+    public static void DeleteAll() => PlayerPrefs.values.Clear();
+}
 
-    public static class Debug
-    {
-        public static bool isDebugBuild { get; set; }
+public static class Debug
+{
+    public static bool isDebugBuild { get; set; }
+}
 
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
-    }
+public static class Random
+{
+    private static readonly System.Random random = new System.Random();
 
-    public static class Random
-    {
-        private static readonly System.Random random = new System.Random();
+    public static int Range(int minInclusive, int maxExclusive) => Random.random.Next(minInclusive, maxExclusive);
 
-        public static int Range(int minInclusive, int maxExclusive)
-        {
-            return Random.random.Next(minInclusive, maxExclusive);
-        }
+    public static float Range(float min, float max) => min + (float)Random.random.NextDouble() * (max - min);
+}
 
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (float)Random.random.NextDouble() * (maxInclusive - minInclusive);
-        }
-    }
+public static class Mathf
+{
+    public static int Max(int a, int b) => Math.Max(a, b);
 
-    public static class Mathf
-    {
-        public static int Max(int a, int b)
-        {
-            return Math.Max(a, b);
-        }
+    public static int Min(int a, int b) => Math.Min(a, b);
 
-        public static int Min(int a, int b)
-        {
-            return Math.Min(a, b);
-        }
+    public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
 
-        public static int Clamp(int value, int min, int max)
-        {
-            return Math.Clamp(value, min, max);
-        }
+    public static float Abs(float f) => Math.Abs(f);
 
-        public static float Abs(float f)
-        {
-            return Math.Abs(f);
-        }
+    public static float Sign(float f) => f >= 0 ? 1 : -1;
 
-        public static float Sign(float f)
-        {
-            return f >= 0 ? 1 : -1;
-        }
-
-        public static float Log10(float f)
-        {
-            return MathF.Log10(f);
-        }
-    }
+    public static float Log10(float f) => MathF.Log10(f);
 }

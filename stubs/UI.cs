@@ -1,25 +1,22 @@
 // Stand-in for the Unity engine: the two UnityEngine.UI components the chapter select uses.
 using UnityEngine.Events;
 
-namespace UnityEngine.UI
+namespace UnityEngine.UI;
+
+public class Image : Behaviour
 {
-    public class Image : Behaviour
-    {
-        public Sprite sprite;
-    }
+    public Sprite sprite;
+}
 
-    public class Button : Behaviour
-    {
-        public bool interactable = true;
-        public UnityEvent onClick = new UnityEvent();
+public class Button : Behaviour
+{
+    public bool interactable = true;
+    public UnityEvent onClick = new UnityEvent();
 
-        /// <summary>
-        /// The host's click: only an interactable button reacts.
-        /// </summary>
-        public void Click()
-        {
-            if (this.interactable)
-                this.onClick.Invoke();
-        }
+    // The host's click: only an interactable button reacts.
+    public void Click()
+    {
+        if (this.interactable)
+            this.onClick.Invoke();
     }
 }
