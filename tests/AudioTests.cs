@@ -9,7 +9,6 @@ public class AudioTests : SceneTest
         return value;
     }
 
-    // The example's menu, with its audio controller.
     private static AudioController Menu()
     {
         var audio = Program.BuildMenu().GetComponent<AudioController>();

@@ -19,9 +19,9 @@ public class ChapterSelectTests : SceneTest
         Assert.True(select.LevelSelect.gameObject.activeSelf);
         Assert.Same(select.Chapters[0], select.LevelSelect.Chapter);
         Assert.Equal(1, clicks);
-        PlayerPrefs.SetInt("1-2", 1);
+        PlayerPrefs.SetInt("1-3", 1);
         select.RefreshProgress();
-        Assert.Same(select.GoldMedal, first.Medals[1].sprite);
+        Assert.Same(select.GoldMedal, first.Medals[2].sprite);
         Assert.Equal(new bool[3], ChapterSelectUI.GetChapterProgress(ScriptableObject.CreateInstance<ChapterData>()));
     }
 }

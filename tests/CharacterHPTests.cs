@@ -7,15 +7,15 @@ public class CharacterHPTests : SceneTest
     private int died;
     private int exploded;
 
-    // A player with a damage source of its own, in a level that starts at the given runestone.
+    // A player with a damage source of its own, who touched a checkpoint unless at the default one.
     private GameObject PlayerIn(bool defaultRunestone = true)
     {
         var level = Make("Level");
         level.AddComponent<LevelManager>();
-        Runestone.ActiveRunestone = level.AddComponent<Runestone>();
-        Runestone.ActiveRunestone.Default = defaultRunestone;
+        level.AddComponent<Runestone>().Default = true;
+        Make("Checkpoint", level).AddComponent<Runestone>();
         level.SetActive(true);
-        return Character(c =>
+        var character = Character(c =>
         {
             c.AddComponent<PlayerScore>();
             c.AddComponent<DamageSource>();
@@ -24,6 +24,9 @@ public class CharacterHPTests : SceneTest
             hp.CharacterDied.AddListener(() => this.died++);
             hp.CharacterExploded.AddListener(() => this.exploded++);
         });
+        if (!defaultRunestone)
+            level.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter2D", character.GetComponent<Collider2D>());
+        return character;
     }
 
     [Fact]
@@ -73,6 +76,7 @@ public class CharacterHPTests : SceneTest
         Assert.Equal(1, this.died);
         Assert.Equal(0, this.exploded);
         Assert.True(Player.HasDiedOnce);
+        Assert.Equal(0, Player.HowManyCheckpointsReached);
     }
 
     [Theory]

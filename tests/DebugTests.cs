@@ -3,7 +3,6 @@ using Xunit;
 
 public class DebugTests : SceneTest
 {
-    // The example's menu, with its debug panel.
     private static GameObject Panel()
     {
         var panel = Program.BuildMenu().transform.GetChild(1).gameObject;
