@@ -53,16 +53,8 @@ public static class Engine
 
     internal static void Send(Component component, string message, object value)
     {
-        for (Type type = component.GetType(); type != null; type = type.BaseType)
-        {
-            MethodInfo method = type.GetMethod(message, Engine.Members);
-            if (method != null)
-            {
-                object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-                method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
-                return;
-            }
-        }
+        MethodInfo method = Engine.Types(component.GetType()).Select(t => t.GetMethod(message, Engine.Members)).FirstOrDefault(m => m != null);
+        method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
     }
 
     internal static void Resume(MonoBehaviour behaviour, Coroutine coroutine)
@@ -89,8 +81,13 @@ public static class Engine
     internal static IEnumerable<GameObject> Tree(GameObject root) =>
         new[] { root }.Concat(root.transform.children.ToArray().SelectMany(c => Engine.Tree(c.gameObject)));
 
-    private static IEnumerable<FieldInfo> Fields(Type type) =>
-        type == null ? new FieldInfo[0] : type.GetFields(Engine.Members).Concat(Engine.Fields(type.BaseType));
+    private static IEnumerable<Type> Types(Type type)
+    {
+        for (; type != null; type = type.BaseType)
+            yield return type;
+    }
+
+    private static IEnumerable<FieldInfo> Fields(Type type) => Engine.Types(type).SelectMany(t => t.GetFields(Engine.Members));
 
     /// <summary>
     /// Fills each serialized field left null whose type is a [Serializable] class, an array or a
