@@ -34,8 +34,8 @@ public class ChapterSelectUI : UnityEngine.MonoBehaviour
             return new bool[3] {false, false, false};
         }
         var levelZeroStatus = UnityEngine.PlayerPrefs.GetInt(chapter.Levels[0].LevelName, 0);
-        var levelOneStatus = UnityEngine.PlayerPrefs.GetInt(chapter.Levels[1].LevelName, 0);
-        var levelTwoStatus = UnityEngine.PlayerPrefs.GetInt(chapter.Levels[2].LevelName, 0);
+        var levelOneStatus = chapter.Levels.Length < 2 ? 0 : UnityEngine.PlayerPrefs.GetInt(chapter.Levels[1].LevelName, 0);
+        var levelTwoStatus = chapter.Levels.Length < 3 ? 0 : UnityEngine.PlayerPrefs.GetInt(chapter.Levels[2].LevelName, 0);
 
         return new bool[3] {levelZeroStatus == 1, levelOneStatus == 1, levelTwoStatus == 1};
     }

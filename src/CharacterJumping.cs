@@ -47,6 +47,7 @@ public class CharacterJumping : CharacterBehaviour
     {
 		if (this.groundCheck.IsGrounded)
         {
+            this.isDoubleJumping = false;
             this.Jump();
         }
         else if (!this.isDoubleJumping && this.canDoubleJump)
@@ -71,7 +72,7 @@ public class CharacterJumping : CharacterBehaviour
 
     private void PerformGroundCheck()
     {
-        // The double jump is restored only by being grounded during a physics step.
+        // The double jump is restored by being grounded during a physics step or by a ground jump.
         if (this.groundCheck.IsGrounded)
             this.isDoubleJumping = false;
     }

@@ -202,14 +202,11 @@ public class Transform : Component
 
     public Transform GetChild(int index) => this.children[index];
 
-    public void SetParent(Transform parent, bool worldPositionStays = true)
+    public void SetParent(Transform parent, bool worldPositionStays)
     {
-        Vector3 world = this.position;
         this.parent?.children.Remove(this);
         this.parent = parent;
         parent?.children.Add(this);
-        if (worldPositionStays)
-            this.position = world;
     }
 
     public void Translate(float x, float y, float z) => this.position += new Vector3(x, y, z);

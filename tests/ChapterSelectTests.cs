@@ -10,6 +10,7 @@ public class ChapterSelectTests : SceneTest
         var select = Program.BuildMenu();
         int clicks = 0;
         select.OnChapterClick.AddListener(() => clicks++);
+        select.Chapters[1].Levels = select.Chapters[1].Levels[..1];
         Frames(1);
         var first = select.ChapterList.GetChild(0).GetComponent<ChapterUIElement>();
         Assert.Equal(new[] { select.GoldMedal, select.GrayMedal, select.GrayMedal }, System.Array.ConvertAll(first.Medals, m => m.sprite));
