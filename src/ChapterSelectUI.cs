@@ -17,7 +17,7 @@ public class ChapterSelectUI : UnityEngine.MonoBehaviour
         var firstChapter = true;
         foreach (var chapter in Chapters)
         {
-            var obj = UnityEngine.Object.Instantiate(ChapterPrefab) as UnityEngine.GameObject;
+            var obj = UnityEngine.Object.Instantiate(ChapterPrefab);
             obj.transform.SetParent(ChapterList, false);
             var element = obj.GetComponent<ChapterUIElement>();
             element.SetUp(chapter, LevelSelect, firstChapter, OnChapterClick.Invoke);
@@ -39,8 +39,8 @@ public class ChapterSelectUI : UnityEngine.MonoBehaviour
 
         return new bool[3] {levelZeroStatus == 1, levelOneStatus == 1, levelTwoStatus == 1};
     }
-        
-        public void RefreshProgress()
+
+    public void RefreshProgress()
     {
         for (int i = 0; i < ChapterList.childCount; i++)
         {

@@ -43,9 +43,8 @@ public class DebugEnabler : MonoBehaviour
         // taps.
         if (DebugEnabler.initialized) return;
 
-        bool isDebug = UnityEngine.Debug.isDebugBuild;
         DebugEnabler.initialized = true;
 
-        DebugEnabler.DebugMode = isDebug;
+        DebugEnabler.DebugMode = UnityEngine.Debug.isDebugBuild;
     }
 }
