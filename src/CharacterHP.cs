@@ -61,16 +61,16 @@ public class CharacterHP : CharacterBehaviour
             // A hit releases both this character and the attacker's movement if either was
             // stationary.
             CharacterMovement movement = this.GetComponent<CharacterMovement>();
-            CharacterMovement collision = other.GetComponentInParent<CharacterMovement>();
+            CharacterMovement otherMovement = other.GetComponentInParent<CharacterMovement>();
 
 			if (movement != null && movement.isStationary)
             {
                 movement.isStationary = false;
 			}
 
-			if (collision != null && collision.isStationary)
+			if (otherMovement != null && otherMovement.isStationary)
 			{
-				collision.isStationary = false;
+				otherMovement.isStationary = false;
 			}
 		}
         // Take damage over time
@@ -82,7 +82,7 @@ public class CharacterHP : CharacterBehaviour
 			this.CharacterTookDamage.Invoke();
 		}
 
-            NighoggFire fire = other.GetComponent<NighoggFire>();
+        NighoggFire fire = other.GetComponent<NighoggFire>();
         if (fire != null && damageSource != null)
             fire.Explode();
 	}

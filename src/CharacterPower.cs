@@ -40,7 +40,7 @@ public class CharacterPower : MonoBehaviour
         StartCoroutine(this.Emit(powerPerEnemy, position));
     }
 
-    private System.Collections.IEnumerator Emit(int amountToEmit, Vector3 positon) // Spawns a particle flying to Nighogg's center
+    private System.Collections.IEnumerator Emit(int amountToEmit, Vector3 position) // Spawns a particle flying to Nighogg's center
     {
         // At most the remaining room is emitted. For example, max 10, current 8 and 5 per enemy
         // emit 2. CurrentPower itself is not changed here.
@@ -48,7 +48,7 @@ public class CharacterPower : MonoBehaviour
         {
             ParticleSystem.EmitParams EmitParam = new ParticleSystem.EmitParams();
 
-            EmitParam.position = positon;
+            EmitParam.position = position;
             // An x in -1..2 with y 1, normalized, fans the particles upward with a bias to the
             // right.
             EmitParam.velocity = new Vector3(Random.Range(-1f, 2.0f), 1f, 0f).normalized * PowerRegen.main.startSpeedMultiplier;
